@@ -532,7 +532,7 @@ public class PlayerController : MonoBehaviour {
     void Update() {
 
 
-        if (gm.gameState == GameManager.gameStates.gameRun) {
+        if (gm.gameState == GameManager.GameState.Play) {
             if (attackf > 0) {
                 Debug.Log("peep");
                 tpeep -= Time.deltaTime;
