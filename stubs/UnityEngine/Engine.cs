@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -162,11 +163,9 @@ namespace UnityEngine {
 			active = value;
 		}
 
-		public T GetComponent<T> () where T : Component {
-			foreach (Component c in components)
-				if (c is T found) return found;
-			return null;
-		}
+		public T GetComponent<T> () where T : Component => components.OfType<T>().FirstOrDefault();
+
+		public T[] GetComponents<T> () where T : Component => components.OfType<T>().ToArray();
 
 		public T AddComponent<T> () where T : Component, new() {
 			T c = new T { gameObject = this };
@@ -218,9 +217,9 @@ namespace UnityEngine {
 	public enum Space { World, Self }
 
 	/// <summary>
-	/// Position and rotation relative to the parent; the parent's scale is not applied.
+	/// Position and rotation relative to the parent (the parent's scale is not applied); it lists its children.
 	/// </summary>
-	public class Transform : Component {
+	public class Transform : Component, IEnumerable {
 		public Vector3 localPosition;
 		internal Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = new Vector3(1, 1, 1);
@@ -260,6 +259,8 @@ namespace UnityEngine {
 		public Transform Find (string name) => children.Find(c => c.name == name);
 
 		public Transform FindChild (string name) => Find(name);
+
+		public IEnumerator GetEnumerator () => children.GetEnumerator();
 
 		public void SetParent (Transform p) {
 			Vector3 pos = position;
