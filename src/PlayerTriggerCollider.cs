@@ -17,6 +17,11 @@ public class PlayerTriggerCollider : MonoBehaviour {
                 rb.velocity = direction.normalized * 20f;
                 GameObject.Find("GameManager").GetComponent<PlayerController>().healthCurrent -= 5;
             }
+            if (col.gameObject.tag == "coin") {
+                GameObject.Find("GameManager").GetComponent<PlayerController>().counterCoin++;
+                GameObject.Find("GameManager").GetComponent<PlayerController>().SoundPlay("soundCoin");
+                Destroy(col.gameObject);
+            }
             if (coltag == "food" && colobj.name == "MedKit") {
                 StartCoroutine("StartEat");
             }

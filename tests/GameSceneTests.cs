@@ -149,6 +149,27 @@ public class GameSceneTests : SceneTest {
 	}
 
 	[Fact]
+	public void ButtingBothTVsWinsLevelFiveAndATVCountsOnce () {
+		StartLevel(5);
+		Butt("TV1");
+		Butt("TV1");
+		Assert.Equal(1, Player.counterTV);
+		Butt("TV2");
+		Assert.Equal(GameManager.GameState.Win, Manager.gameState);
+	}
+
+	[Fact]
+	public void FortyCoinsWinLevelSix () {
+		StartLevel(6);
+		for (int i = 1; i <= 40; i++) Play("enter PTC Coin" + i);
+		Assert.Equal(40, Player.counterCoin);
+		Assert.True(Get<AudioSource>("soundCoin").isPlaying);
+		Play("frames 1");
+		Assert.Null(Find("Coin1"));
+		Assert.Equal(GameManager.GameState.Win, Manager.gameState);
+	}
+
+	[Fact]
 	public void BuyXPStopsAtTheMaximumAndNeedsEnoughXP () {
 		StartLevel(2);
 		Get<Bar>("barHealthE").pcur = 98;

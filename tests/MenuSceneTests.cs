@@ -18,6 +18,22 @@ public class MenuSceneTests : SceneTest {
 	}
 
 	[Fact]
+	public void MenuOpensOnTheMainMenuAndPanelsSwitch () {
+		Play("frames 1");
+		Assert.Equal((0f, -2000f), (Get<RectTransform>("MainMenu").anchoredPosition.y, Get<RectTransform>("LevelMenu").anchoredPosition.y));
+		Play("call MenuManager ShowPanel LevelMenu", "call MenuManager HidePanel MainMenu");
+		Assert.Equal((-2000f, 0f), (Get<RectTransform>("MainMenu").anchoredPosition.y, Get<RectTransform>("LevelMenu").anchoredPosition.y));
+	}
+
+	[Fact]
+	public void TheLevelListOpensOnceAfterAGame () {
+		StartLevel(2);
+		Play("call GameManager LoadMenulLevel", "frames 1");
+		Assert.Equal((-2000f, 0f), (Get<RectTransform>("MainMenu").anchoredPosition.y, Get<RectTransform>("LevelMenu").anchoredPosition.y));
+		Assert.Equal(0, PlayerPrefs.GetInt("param_level"));
+	}
+
+	[Fact]
 	public void LoadLevelOpensAnUnlockedLevelOnly () {
 		Play("frames 1", "call MenuManager LoadLevel 2");
 		Assert.False(PlayerPrefs.HasKey("LevelCurrent"));
