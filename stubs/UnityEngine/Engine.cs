@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		public static readonly List<GameObject> Objects = new List<GameObject>();
 		public static readonly SortedDictionary<string, int> Prefs = new SortedDictionary<string, int>();
-		internal static bool building;
 		internal static string pending;
 		static readonly List<GameObject> doomed = new List<GameObject>();
 		static readonly List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)>();
@@ -28,9 +27,7 @@ namespace UnityEngine {
 			routines.Clear();
 			doomed.Clear();
 			pending = null;
-			building = true;
 			Scenes[scene]();
-			building = false;
 			foreach (GameObject go in Objects.ToArray()) Send(go, "Awake");
 		}
 
@@ -135,7 +132,7 @@ namespace UnityEngine {
 			}
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			if (!Engine.building) Engine.Send(copy, "Awake");
+			Engine.Send(copy, "Awake");
 			return (T)(Object)copy;
 		}
 
