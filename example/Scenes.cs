@@ -53,7 +53,7 @@ public static class Scenes {
 		pc.anim = player.AddComponent<Animation>();
 		foreach (string clip in new[] { "barking", "run", "attack", "hit", "A_punch_R", "walk" }) pc.anim.states.Add(new AnimationState { name = clip });
 		player.AddComponent<optimizeLOD>().on = true;
-		pc.trJump = Make("trJump", 0, 1, parent: player).transform;
+		pc.trJump = Make("trJump", parent: player).transform;
 		pc.trJump.localPosition = new Vector3(0, 1, 1);
 		pc.trForward = Make("trForward", 0, 0.5f, parent: player).transform;
 		pc.trCenter = Make("trCenter", parent: player).transform;
@@ -113,9 +113,9 @@ public static class Scenes {
 			breakable.AddComponent<Rigidbody>();
 			breakable.AddComponent<OnColEnter>();
 		}
-		OnColEnter hanging = Engine.Objects.Find(o => o.name == "Book1").GetComponent<OnColEnter>();
+		OnColEnter hanging = GameObject.Find("Book1").GetComponent<OnColEnter>();
 		hanging.changeGravity = true;
-		hanging.otherRb = new[] { Engine.Objects.Find(o => o.name == "Book2").GetComponent<Rigidbody>() };
+		hanging.otherRb = new[] { GameObject.Find("Book2").GetComponent<Rigidbody>() };
 		for (int i = 1; i <= 2; i++) {
 			GameObject tv = Make("TV" + i, -i, 6, "crash_t" + i);
 			tv.AddComponent<Collider>();

@@ -26,7 +26,12 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 zero => new Vector3(0, 0, 0);
-		public Vector3 normalized => Distance(this, zero) > 0 ? this / Distance(this, zero) : zero;
+		public Vector3 normalized {
+			get {
+				float length = Distance(this, zero);
+				return length > 0 ? this / length : zero;
+			}
+		}
 
 		public static float Distance (Vector3 a, Vector3 b) {
 			Vector3 d = a - b;
