@@ -27,14 +27,16 @@ public class optimizeLOD : MonoBehaviour {
                 //g-----------------------------------------------------------------
                 x++;
                 if (x >= g.Length) { x = 0; }
-                if (Vector3.Distance(g[x].transform.position, transform.position) < dist) {
-                    g[x].SetActive(true);
-                }else{ g[x].SetActive(false); }
+                if (g.Length > 0) {
+                    if (Vector3.Distance(g[x].transform.position, transform.position) < dist) {
+                        g[x].SetActive(true);
+                    }else{ g[x].SetActive(false); }
+                }
                 //dog-----------------------------------------------------------------
                 a++;
                 b++;
                 if (b >= gd.Length) { b = 0; }
-                if (gd[b] != null) {
+                if (gd.Length > 0 && gd[b] != null) {
                     if (Vector3.Distance(gd[b].transform.position, transform.position) < dist / 1.5f) {
                         gd[b].SetActive(true);
                     } else { gd[b].SetActive(false); }
@@ -43,7 +45,7 @@ public class optimizeLOD : MonoBehaviour {
                 //bird-----------------------------------------------------------------
                 c++;
                 if (c >= gb.Length) { c = 0; }
-                if (gb[c] != null) {
+                if (gb.Length > 0 && gb[c] != null) {
                     if (Vector3.Distance(gb[c].transform.position, transform.position) < dist / 1.5f) {
                         gb[c].SetActive(true);
                     } else { gb[c].SetActive(false); }

@@ -291,7 +291,7 @@ public class PlayerController : MonoBehaviour {
                     player.transform.Translate(transform.forward * runSpeed * Time.deltaTime * gm.JoyPos.y);
                     player.transform.Translate(0, -0.1f * Time.deltaTime, 0);
                 }
-            } else if (gm.JoyPos.y < 0.2f) {
+            } else if (gm.JoyPos.y < 0) {
                 animstate = 5;
                 player.transform.Translate(transform.forward * runSpeed * Time.deltaTime * gm.JoyPos.y / 2);
             }
@@ -436,9 +436,9 @@ public class PlayerController : MonoBehaviour {
             }
         } else
         if (PTC.coltag == "foodr" && PTC.colobj != null) {
-            counterMouseEat++;
             btnFood.SetActive(true);
             if (eatf > 0.2f) {
+                counterMouseEat++;
                 healthCurrent += 5;
                 energyCurrent += 5;
                 foodCurrent += 10;

@@ -223,6 +223,14 @@ public class GameSceneTests : SceneTest {
 		StartLevel(2);
 		Play("frames 2");
 		Assert.Equal((true, false, true, false), (Find("Tree1").activeSelf, Find("Tree2").activeSelf, Find("Dog").activeSelf, Find("Bird").activeSelf));
+		// a scene with a far tree and no dog or bird
+		Engine.Scenes["street"] = () => {
+			new GameObject("Player").AddComponent<optimizeLOD>().on = true;
+			new GameObject("Tree") { tag = "gd" }.transform.position = new Vector3(50, 0, 0);
+		};
+		Engine.LoadScene("street");
+		Play("frames 2");
+		Assert.False(Find("Tree").activeSelf);
 	}
 
 	[Fact]
