@@ -213,14 +213,14 @@ public class PlayerController : MonoBehaviour {
         } else tutortextcount = 1;
     }
 
-    System.Collections.IEnumerator fUpdate(float t) {
+    System.Collections.IEnumerator ShrinkForward(float t) {
         for (; ; ) {
             yield return new WaitForSeconds(t);
             trForward.localScale = new Vector3(0.5f, 0.4f, 0.02f);
         }
     }
 
-    System.Collections.IEnumerator fUpdate2(float t) {
+    System.Collections.IEnumerator SpawnMice(float t) {
         for (; ; ) {
             yield return new WaitForSeconds(t);
 
@@ -235,8 +235,8 @@ public class PlayerController : MonoBehaviour {
 
 
     void Start() {
-        StartCoroutine(fUpdate(0.7f));
-        StartCoroutine(fUpdate2(17f));
+        StartCoroutine(ShrinkForward(0.7f));
+        StartCoroutine(SpawnMice(17f));
 
         if (gm.playerInfo.LevelCurrent == 1) {
             gm.ChangeState("Pause");
@@ -538,7 +538,7 @@ public class PlayerController : MonoBehaviour {
                 tpeep -= Time.deltaTime;
                 if (tpeep < 0f) {
                     tpeep = 0.1f;
-                    gpeep = Instantiate(goPeep, trPeep.position, trPeep.rotation) as GameObject;
+                    gpeep = Instantiate(goPeep, trPeep.position, trPeep.rotation);
                     gpeep.transform.Rotate(Random.Range(-7, 7), Random.Range(-7 , 7), Random.Range(-7 , 7));
                     float rnd = Random.Range(0.02f, 0.05f);
                     gpeep.transform.localScale = new Vector3(rnd, rnd, rnd);
