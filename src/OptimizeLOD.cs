@@ -1,54 +1,54 @@
 using UnityEngine;
 
 public class optimizeLOD : MonoBehaviour {
-    private int x = 0;
+    private int gdIndex = 0;
 
     public float dist = 10f;
     public int iupd = 1;
 
     public bool on = false;
 
-    private GameObject[] g;
-    private GameObject[] gd;
+    private GameObject[] gdObjects;
+    private GameObject[] dogObjects;
     private GameObject[] gr;
-    private GameObject[] gb;
+    private GameObject[] birdObjects;
 
     private int a = 0;
-    private int b = 0;
-    private int c = 0;
+    private int dogIndex = 0;
+    private int birdIndex = 0;
     private void Awake(){
-        g = GameObject.FindGameObjectsWithTag("gd");
-        gd = GameObject.FindGameObjectsWithTag("dog");
-        gb = GameObject.FindGameObjectsWithTag("bird");
+        gdObjects = GameObject.FindGameObjectsWithTag("gd");
+        dogObjects = GameObject.FindGameObjectsWithTag("dog");
+        birdObjects = GameObject.FindGameObjectsWithTag("bird");
     }
     void Update(){
         if (on) {
             for (int i = 0; i < iupd; i++) {
-                //g-----------------------------------------------------------------
-                x++;
-                if (x >= g.Length) { x = 0; }
-                if (g.Length > 0) {
-                    if (Vector3.Distance(g[x].transform.position, transform.position) < dist) {
-                        g[x].SetActive(true);
-                    }else{ g[x].SetActive(false); }
+                //gd----------------------------------------------------------------
+                gdIndex++;
+                if (gdIndex >= gdObjects.Length) { gdIndex = 0; }
+                if (gdObjects.Length > 0) {
+                    if (Vector3.Distance(gdObjects[gdIndex].transform.position, transform.position) < dist) {
+                        gdObjects[gdIndex].SetActive(true);
+                    }else{ gdObjects[gdIndex].SetActive(false); }
                 }
                 //dog-----------------------------------------------------------------
                 a++;
-                b++;
-                if (b >= gd.Length) { b = 0; }
-                if (gd.Length > 0 && gd[b] != null) {
-                    if (Vector3.Distance(gd[b].transform.position, transform.position) < dist / 1.5f) {
-                        gd[b].SetActive(true);
-                    } else { gd[b].SetActive(false); }
+                dogIndex++;
+                if (dogIndex >= dogObjects.Length) { dogIndex = 0; }
+                if (dogObjects.Length > 0 && dogObjects[dogIndex] != null) {
+                    if (Vector3.Distance(dogObjects[dogIndex].transform.position, transform.position) < dist / 1.5f) {
+                        dogObjects[dogIndex].SetActive(true);
+                    } else { dogObjects[dogIndex].SetActive(false); }
                 }
 
                 //bird-----------------------------------------------------------------
-                c++;
-                if (c >= gb.Length) { c = 0; }
-                if (gb.Length > 0 && gb[c] != null) {
-                    if (Vector3.Distance(gb[c].transform.position, transform.position) < dist / 1.5f) {
-                        gb[c].SetActive(true);
-                    } else { gb[c].SetActive(false); }
+                birdIndex++;
+                if (birdIndex >= birdObjects.Length) { birdIndex = 0; }
+                if (birdObjects.Length > 0 && birdObjects[birdIndex] != null) {
+                    if (Vector3.Distance(birdObjects[birdIndex].transform.position, transform.position) < dist / 1.5f) {
+                        birdObjects[birdIndex].SetActive(true);
+                    } else { birdObjects[birdIndex].SetActive(false); }
                 }
 
 
