@@ -216,11 +216,9 @@ public class GameManager : MonoBehaviour {
 	/// win always writes.
 	/// </summary>
 	void SetLevelStar (int stars) {
-		int starTmp = 0;
 		string levelStr = "lvl" + playerInfo.LevelCurrent.ToString();
 		if(PlayerPrefs.HasKey(levelStr)) {
-			starTmp = PlayerPrefs.GetInt (levelStr);
-			if (starTmp<stars) {
+			if (PlayerPrefs.GetInt (levelStr)<stars) {
 				PlayerPrefs.SetInt (levelStr,stars);
 				Debug.Log ("saved stars: ");
 				Debug.Log (stars);
